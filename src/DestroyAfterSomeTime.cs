@@ -1,0 +1,25 @@
+using UnityEngine;
+
+/// <summary>
+/// Removes the object TimeToDestroy seconds after it starts.
+/// </summary>
+public class DestroyAfterSomeTime : MonoBehaviour
+{
+    public float TimeToDestroy;
+    // Start is called before the first frame update
+    void Start()
+    {
+        Invoke("MyFun", TimeToDestroy);
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+    void MyFun()
+    {
+        Destroy(gameObject);
+    }
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class Level3Work : MonoBehaviour {
+
+	// Gameobjects
+	public GameObject Stick, RealTarget, RealTargetPath;
+
+	// Variable
+	public float TimeToWalk;
+
+	// Use this for initialization
+	void Start () {
+		Invoke ("MyFun", TimeToWalk);
+	}
+
+	// Update is called once per frame
+	void Update () {
+
+	}
+	void MyFun()
+	{
+		if (Gun.Var1 != 1) {
+			RealTarget.GetComponent<Animator> ().SetBool ("Walk", true);
+			RealTargetPath.SetActive (true);
+			Stick.SetActive (false);
+		}
+	}
+}

@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class Level5Work : MonoBehaviour {
+
+	// Gameobjects
+	public GameObject RealTargetPath;
+
+	// Variable
+	public float TimeToWalk;
+
+	// Use this for initialization
+	void Start () {
+		Invoke ("MyFun", TimeToWalk);
+	}
+
+	// Update is called once per frame
+	void Update () {
+
+	}
+	void MyFun()
+	{
+		if (Gun.Var1 != 1) {			
+			RealTargetPath.SetActive (true);
+		}
+	}
+
+}

@@ -1,0 +1,48 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test plays the game from its first scene, as the example builds it, with an empty
+/// PlayerPrefs; a script error anywhere fails the test.
+/// </summary>
+public abstract class Play : IDisposable
+{
+    protected readonly StringWriter Output = new StringWriter();
+
+    protected Play()
+    {
+        Console.SetOut(Output);
+        GameStat.CheckString = string.Empty;
+        UnityPurchasing.PayForTests = false;
+        Engine.Reset();
+        Scenes.Register();
+        Engine.Load(0);
+    }
+
+    public void Dispose() => Assert.Empty(Engine.Errors);
+
+    protected static void Wait(float seconds)
+    {
+        for (int i = 0; i < Math.Round(seconds / 0.02f); i++)
+            Engine.Frame(0.02f);
+    }
+
+    protected static GameObject Obj(string name) => Scenes.Find(name);
+
+    protected static T Script<T>() where T : class =>
+        Engine.Objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<T>()).First(s => s != null);
+
+    protected string Said() => Output.ToString();
+
+    protected static MainMenu ToMenu()
+    {
+        Wait(3.1f);
+        return Script<MainMenu>();
+    }
+}

@@ -36,7 +36,7 @@ public class GameStat : MonoBehaviour {
 		TapButton.GetComponent<Button> ().interactable = true;
 	}
 	void Update () {
-		if (FailPanel.activeInHierarchy == true && CompletePanel.activeInHierarchy == true) {
+		if (FailPanel.activeInHierarchy == true || CompletePanel.activeInHierarchy == true) {
 			LungsButton.SetActive (false);
 			FireButton.SetActive (false);
 			ZoomSlider.GetComponent<Slider> ().value = 0;

@@ -54,6 +54,7 @@ public class IAPManager : MonoBehaviour, IStoreListener
 		builder.AddProduct(gun_2_buy, ProductType.NonConsumable);
 		builder.AddProduct(gun_3_buy, ProductType.NonConsumable);
 		builder.AddProduct(gun_4_buy, ProductType.NonConsumable);
+		builder.AddProduct(gun_all_buy, ProductType.NonConsumable);
 		builder.AddProduct(remove_ads, ProductType.NonConsumable);
 		builder.AddProduct(get_100_tokens, ProductType.NonConsumable);
 

@@ -125,10 +125,10 @@ public class MainMenu : MonoBehaviour
 
         // The highest completed level becomes the selected level, so the menu opens on the next
         // mission to play.
-        int CompLevelNum = PlayerPrefs.GetInt("Level_Complete");
+        // After the last mission the stored value is 10, so the menu stays on mission 10 (index 9).
+        int CompLevelNum = Mathf.Min(PlayerPrefs.GetInt("Level_Complete"), 9);
         PlayerPrefs.SetInt("level_num", CompLevelNum);
-        // The <= bound unlocks indexes 0 through CompLevelNum; with 10 missions, a stored value
-        // above 9 runs past LocksOfLevels and throws.
+        // The <= bound unlocks indexes 0 through CompLevelNum.
         for (int i = 0; i <= CompLevelNum; ++i)
         {
             LocksOfLevels[i].SetActive(false);

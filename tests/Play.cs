@@ -45,4 +45,25 @@ public abstract class Play : IDisposable
         Wait(3.1f);
         return Script<MainMenu>();
     }
+
+    // From the menu's Play to the mission's first frames: level_num 0 to 9, gun 0 to 3.
+    protected static void ToMission(int level, int gun = 0)
+    {
+        var menu = ToMenu();
+        for (int i = 0; i < gun; i++)
+            menu.RightGun();
+        menu.SetObjective(level);
+        menu.PlayGame();
+        Wait(0.7f);
+    }
+
+    // Taps to continue once the game holds, then turns the scope on when its button shows.
+    protected static void Begin()
+    {
+        Wait(1.1f);
+        Script<GameStat>().TapToContinue();
+        Wait(2.1f);
+        Script<NewZoomWork>().ScopeOn();
+        Wait(0.5f);
+    }
 }

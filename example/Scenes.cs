@@ -233,6 +233,7 @@ public static class Scenes
             var explosion = Off(Trigger("Explosion", barrel, Vector3.zero));
             explosion.GetComponent<Collider>().radius = 3;
             barrel.GetComponent<DamageManager>().DeathObject = explosion;
+            barrel.GetComponent<DamageManager>().HP = 50;
         }
         if (n == 8)
             for (int i = 1; i <= 2; i++)

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using ControlFreak2;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
@@ -33,7 +34,8 @@ public abstract class Play : IDisposable
             Engine.Frame(0.02f);
     }
 
-    protected static GameObject Obj(string name) => Scenes.Find(name);
+    // The active object of that name, else the first inactive one.
+    protected static GameObject Obj(string name) => GameObject.Find(name) ?? Scenes.Find(name);
 
     protected static T Script<T>() where T : class =>
         Engine.Objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<T>()).First(s => s != null);
@@ -56,6 +58,17 @@ public abstract class Play : IDisposable
         menu.PlayGame();
         Wait(0.7f);
     }
+
+    // Aims the guns at the active object and presses the fire button.
+    protected static void Shoot(string name)
+    {
+        foreach (var gun in Script<MyZoomScript>().MyGuns)
+            gun.transform.LookAt(GameObject.Find(name).transform.position);
+        Obj("FireButton").GetComponent<TouchButton>().Press();
+        Wait(0.02f);
+    }
+
+    protected static bool Bool(string name, string animation) => Obj(name).GetComponent<Animator>().GetBool(animation);
 
     // Taps to continue once the game holds, then turns the scope on when its button shows.
     protected static void Begin()

@@ -56,10 +56,7 @@ public static class Program
                 Engine.Frame(FrameTime);
                 break;
             case "pinch":
-                float d = float.Parse(rest) / 2;
-                Engine.SetTouches(new Touch { position = new Vector2(200 - d, 300), deltaPosition = new Vector2(-d, 0) },
-                    new Touch { position = new Vector2(300 + d, 300), deltaPosition = new Vector2(d, 0) });
-                Engine.Frame(FrameTime);
+                Pinch(float.Parse(rest));
                 break;
             case "aim":
                 var target = Active(rest).transform.position;
@@ -80,6 +77,14 @@ public static class Program
             default:
                 throw new Exception("unknown command " + words[0]);
         }
+    }
+
+    // Two touches 1000 pixels apart spreading by d (closing for a negative d) over one frame.
+    public static void Pinch(float d)
+    {
+        Engine.SetTouches(new Touch { position = new Vector2(500 - d / 2, 300), deltaPosition = new Vector2(-d / 2, 0) },
+            new Touch { position = new Vector2(1500 + d / 2, 300), deltaPosition = new Vector2(d / 2, 0) });
+        Engine.Frame(FrameTime);
     }
 
     static GameObject Active(string name) => GameObject.Find(name) ?? throw new Exception("no active object " + name);

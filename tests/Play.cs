@@ -35,6 +35,13 @@ public abstract class Play : IDisposable
     }
 
     // The active object of that name, else the first inactive one.
+    // Runs frames until the condition holds, at most 20 seconds.
+    protected static void Until(Func<bool> condition)
+    {
+        for (int i = 0; i < 1000 && !condition(); i++)
+            Engine.Frame(0.02f);
+    }
+
     protected static GameObject Obj(string name) => GameObject.Find(name) ?? Scenes.Find(name);
 
     protected static T Script<T>() where T : class =>

@@ -197,8 +197,9 @@ public static class Scenes
         {
             var heli = Trigger("Helicopter", root, new Vector3(-20, 0, 40));
             heli.AddComponent<Level2OnHeli>();
-            Make("Rotor", heli, typeof(RotateObject)).GetComponent<RotateObject>().AxisToRotate = "y";
-            Find("Rotor").GetComponent<RotateObject>().Speed = 10;
+            var rotor = Make("Rotor", heli, typeof(RotateObject)).GetComponent<RotateObject>();
+            rotor.AxisToRotate = "y";
+            rotor.Speed = 10;
             Off(Make("SittedTarget", heli), Make("HelicopterPath", root));
         }
         if (n == 3)
@@ -217,8 +218,9 @@ public static class Scenes
         }
         if (n == 6)
         {
-            levels.AddComponent<Level6Work>().enabled = false;
-            levels.GetComponent<Level6Work>().TimeToGetBriefcase = 3;
+            var briefcase = levels.AddComponent<Level6Work>();
+            briefcase.enabled = false;
+            briefcase.TimeToGetBriefcase = 3;
             people[0].GetComponent<CapsuleCollider>().enabled = false;
             people[1].AddComponent<StopCharacter>();
             Off(Make("JenningsBriefcase", people[0]));

@@ -5,9 +5,6 @@ using Xunit;
 
 public class GameplayTests : Play
 {
-    static bool On(string name) => Obj(name).activeSelf;
-    static string Text(string name) => Obj(name).GetComponent<Text>().text;
-
     [Fact]
     public void MissionStartsInPlaceAndHoldsUntilTheTap()
     {

@@ -5,7 +5,6 @@ using Xunit;
 
 public class MissionScriptTests : Play
 {
-    static bool On(string name) => Obj(name).activeSelf;
     static string[] Names(string names) => names.Split(',', StringSplitOptions.RemoveEmptyEntries);
 
     static void TapAndWait(float seconds)

@@ -75,6 +75,10 @@ public abstract class Play : IDisposable
         Wait(0.02f);
     }
 
+    protected static bool On(string name) => Obj(name).activeSelf;
+
+    protected static string Text(string name) => Obj(name).GetComponent<UnityEngine.UI.Text>().text;
+
     protected static bool Bool(string name, string animation) => Obj(name).GetComponent<Animator>().GetBool(animation);
 
     // Taps to continue once the game holds, then turns the scope on when its button shows.

@@ -65,7 +65,8 @@ public static class Program
                 break;
             case "move":
                 int k = Enumerable.Range(1, words.Length - 2).First(k => GameObject.Find(string.Join(" ", words.Skip(1).Take(k))) != null && Scenes.Find(string.Join(" ", words.Skip(1 + k))) != null);
-                Active(string.Join(" ", words.Skip(1).Take(k))).transform.position = Scenes.Find(string.Join(" ", words.Skip(1 + k))).transform.position;
+                string to = string.Join(" ", words.Skip(1 + k));
+                Active(string.Join(" ", words.Skip(1).Take(k))).transform.position = (GameObject.Find(to) ?? Scenes.Find(to)).transform.position;
                 break;
             case "show":
                 Show(rest);
@@ -105,7 +106,7 @@ public static class Program
             throw new Exception("no object " + name);
         foreach (var g in found)
         {
-            Console.WriteLine($"{g.name}: {(g.activeInHierarchy ? "active" : g.activeSelf ? "on, under an inactive parent" : "inactive")}, tag {g.tag}, at {g.transform.position}, scale {g.transform.localScale}");
+            Console.WriteLine($"{g.name}: {(g.activeInHierarchy ? "active" : g.activeSelf ? "on, under an inactive parent" : "inactive")}, tag {g.tag}, at {g.transform.position}, scale {g.transform.localScale}, rotation {g.transform.eulerAngles}");
             if (g.transform.childCount > 0)
                 Console.WriteLine("  children: " + string.Join(", ", Enumerable.Range(0, g.transform.childCount).Select(i => g.transform.GetChild(i).gameObject.name)));
             foreach (var b in g.GetComponents<Behaviour>().Where(b => !b.enabled))
@@ -114,6 +115,9 @@ public static class Program
             if (g.GetComponent<Slider>() != null) Console.WriteLine("  slider: " + g.GetComponent<Slider>().value);
             if (g.GetComponent<Image>() != null) Console.WriteLine($"  image: sprite {g.GetComponent<Image>().sprite?.name}, fill {g.GetComponent<Image>().fillAmount}, alpha {g.GetComponent<Image>().color.a}");
             if (g.GetComponent<Button>() != null) Console.WriteLine("  interactable: " + g.GetComponent<Button>().interactable);
+            if (g.GetComponent<Renderer>() != null) Console.WriteLine("  texture offset: " + g.GetComponent<Renderer>().material.GetTextureOffset("_MainTex"));
+            if (g.GetComponent<AudioSource>() != null) Console.WriteLine("  volume: " + g.GetComponent<AudioSource>().volume);
+            if (g.GetComponent<Canvas>() != null) Console.WriteLine("  render mode: " + g.GetComponent<Canvas>().renderMode);
             if (g.GetComponent<Animator>() != null) Console.WriteLine("  animator: " + string.Join(", ", g.GetComponent<Animator>().TrueBools));
         }
     }

@@ -107,6 +107,7 @@ public static class Scenes
 
         var bullet = Off(Make("BulletFollow", player, typeof(bullet_follow_action), typeof(CapsuleCollider)));
         bullet.GetComponent<Collider>().isTrigger = true;
+        bullet.GetComponent<Collider>().radius = 0.6f;
         Make("BulletMesh", bullet, typeof(MeshRenderer), typeof(AudioSource));
         var shown = Make("GunToBeShownOnFire", bullet);
         Many(4, i => Off(Make("FireGun" + i, shown)));
@@ -119,7 +120,7 @@ public static class Scenes
         Make("FireIcon", fire);
         Make("ZoomSlider", canvas, typeof(Slider)).GetComponent<Slider>().maxValue = 5;
         Make("BreathWhiteImage", canvas, typeof(Image));
-        Make("MyScope", canvas);
+        Make("MyScope", canvas).transform.localScale = Vector3.zero;
         var complete = Off(Make("CompletePanel", canvas, typeof(CompleteAnimations)));
         MakeFor(canvas, typeof(GameStat), typeof(ObjectiveScript), typeof(MyZoomScript), typeof(NewZoomWork), typeof(TutorialScript), typeof(SliderSound));
         MakeFor(complete, typeof(CompleteAnimations));

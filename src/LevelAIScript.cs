@@ -91,10 +91,15 @@ public class LevelAIScript : MonoBehaviour {
             }
         }
 
-        // Both bodyguard paths must be active in the scene here, because Find returns null for a
-        // missing or inactive object and SetActive on it throws.
-        GameObject.Find("PathForBodyGuard1").SetActive(false);
-        GameObject.Find("PathForBodyGuard2").SetActive(false);
+        // Find returns null for a missing or inactive path, as after Level2OnHeli, so each is guarded.
+        if (GameObject.Find("PathForBodyGuard1"))
+        {
+            GameObject.Find("PathForBodyGuard1").SetActive(false);
+        }
+        if (GameObject.Find("PathForBodyGuard2"))
+        {
+            GameObject.Find("PathForBodyGuard2").SetActive(false);
+        }
         string Innocent = Gun.InnocentName;
         if (GameObject.Find("PathFor" + Innocent))
         {

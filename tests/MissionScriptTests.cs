@@ -130,6 +130,18 @@ public class MissionScriptTests : Play
     }
 
     [Fact]
+    public void TheSecondMissionPanicsAfterTheTargetHasBoarded()
+    {
+        ToMission(1);
+        Begin();
+        Obj("Surgei Surkov").transform.position = Obj("Helicopter").transform.position;
+        Wait(0.1f);
+        Shoot("Fail Cube");
+        Wait(0.2f);
+        Assert.True(!On("PathForBodyGuard2") && Bool("Girl2", "Idle"));
+    }
+
+    [Fact]
     public void EffectsBleedAnimateRotateFlowAndFindTheRagdollsRoot()
     {
         ToMission(2);

@@ -31,25 +31,28 @@ public class ShootingTests : Play
         Assert.Equal(0, Gun.Var1);
     }
 
-    [Fact]
-    public void TheKillShotSendsTheBulletThatKillsAndCompletesTheMission()
+    [Theory]
+    [InlineData("Target", 0.5f, 1100)]
+    [InlineData("Target Head", 0.25f, 1102)]
+    public void TheKillShotSendsTheBulletThatKillsAndCompletesTheMission(string part, float radius, int score)
     {
         ToMission(0);
         Begin();
-        Shoot("Target");
-        Assert.Equal(50, HP("Target"));
+        Shoot(part);
+        Assert.Equal(part == "Target", HP("Target") == 50);
         Assert.Equal(1, Gun.Var1);
         Assert.True(Obj("BulletFollow").activeSelf);
-        Assert.Equal(0.5f, Vector3.Distance(Obj("Love").transform.position, Obj("Target").transform.position), 3);
+        Assert.Equal(radius, Vector3.Distance(Obj("Love").transform.position, Obj(part).transform.position), 3);
         Assert.False(Obj("Levels").GetComponent<LevelAIScript>().enabled);
         Wait(1.5f);
         Assert.True(Bool("Target", "Die"));
         Assert.False(Obj("Target").GetComponent<Collider>().enabled || Obj("GunView").activeSelf);
+        Assert.True(Obj("Clot").activeSelf && !Obj("BulletMesh").GetComponent<MeshRenderer>().enabled);
         Wait(1);
         Assert.True(Bool("Man1", "Run") && Obj("Run2").activeSelf && !Bool("Target", "Run"));
         Wait(3.5f);
         Assert.True(Obj("CompletePanel").activeSelf);
-        Assert.Equal(1100, PlayerPrefs.GetInt("Score"));
+        Assert.Equal(score, PlayerPrefs.GetInt("Score"));
         Assert.Equal(10, PlayerPrefs.GetInt("Token"));
         Assert.Equal(1, PlayerPrefs.GetInt("Level_Complete"));
     }

@@ -10,7 +10,7 @@ public class StartTests : Play
         Assert.Equal(0, Application.loadedLevel);
         Wait(0.2f);
         Assert.Equal(1, Application.loadedLevel);
-        Assert.True(Obj("StartingScreen").activeSelf);
+        Assert.True(On("StartingScreen"));
     }
 
     [Fact]

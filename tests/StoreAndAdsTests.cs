@@ -79,7 +79,7 @@ public class StoreAndAdsTests : Play
         PlayerPrefs.SetInt("Level_Complete", 10);
         ToMenu();
         Assert.DoesNotContain(Enumerable.Range(1, 10), i => Obj("Lock" + i).activeSelf);
-        Assert.True(Obj("BlueRectangle10").activeSelf);
+        Assert.True(On("BlueRectangle10"));
         Assert.Equal("Mission 10 of 10.", Obj("MissionOutOfText").GetComponent<Text>().text);
         Assert.Equal(9, PlayerPrefs.GetInt("level_num"));
     }
@@ -89,10 +89,10 @@ public class StoreAndAdsTests : Play
     {
         ToMission(0);
         Begin();
-        Assert.True(Obj("FireButton").activeSelf && Obj("LungsButton").activeSelf);
+        Assert.True(On("FireButton") && On("LungsButton"));
         Script<GameStat>().FailFun();
         Wait(0.04f);
-        Assert.False(Obj("FireButton").activeSelf || Obj("LungsButton").activeSelf);
+        Assert.False(On("FireButton") || On("LungsButton"));
         Assert.Equal(0, Obj("ZoomSlider").GetComponent<Slider>().value);
     }
 }

@@ -108,6 +108,7 @@ public class GameStat : MonoBehaviour {
 	// Resume Function
 	public void ResumeFun()
 	{
+		CancelInvoke ("SetTimeScaleToZero");
 		Time.timeScale = 1;
 		PausePanel.SetActive (false);
 		GamePlaySound.enabled = true;

@@ -42,6 +42,11 @@ public class GameplayTests : Play
         Wait(0.02f);
         Assert.True(!On("PausePanel") && On("FireButton") && Obj("GamePlaySound").GetComponent<AudioSource>().enabled);
         Assert.Equal(1, Time.timeScale);
+        stat.PauseFun();
+        Wait(0.5f);
+        stat.ResumeFun();
+        Wait(1);
+        Assert.Equal(1, Time.timeScale);
         stat.RestartFun();
         Wait(0.02f);
         Assert.NotSame(stat, Script<GameStat>());

@@ -10,11 +10,10 @@ public class LevelAIScript : MonoBehaviour {
 	void Start () {
         // level_num is a zero-based index while the setup methods are numbered from 1, so stored 0
         // runs Level1 and stored 8 runs Level9.
-        int LevelNumBefoe = PlayerPrefs.GetInt("level_num") + 1;
-        string ABC = LevelNumBefoe.ToString();
+        int LevelNumber = PlayerPrefs.GetInt("level_num") + 1;
         // The method is looked up by name after a 0.1 second delay, so renaming any LevelN method
         // silently stops its setup from running; a number with no matching method does nothing.
-        Invoke("Level" + ABC, .1f);
+        Invoke("Level" + LevelNumber, .1f);
     }
 	
 	// Update is called once per frame
@@ -185,7 +184,6 @@ public class LevelAIScript : MonoBehaviour {
     void Level6()
     {
         // This level changes no paths or animator states.
-        GameObject gObjForPath = GameObject.Find("Paths Run");
     }
 
     void Level7()
@@ -217,29 +215,29 @@ public class LevelAIScript : MonoBehaviour {
     {
         // FindGameObjectsWithTag returns only active objects; indexes 0 and 1 are read directly,
         // so at least two tagged objects must be active or the index throws before the null check.
-        GameObject[] gObjsGunPositives = GameObject.FindGameObjectsWithTag("GunToBeFalse");
+        GameObject[] gObjsGunToBeFalse = GameObject.FindGameObjectsWithTag("GunToBeFalse");
 
-        if (gObjsGunPositives[0])
+        if (gObjsGunToBeFalse[0])
         {
-            gObjsGunPositives[0].SetActive(false);
+            gObjsGunToBeFalse[0].SetActive(false);
         }
-        if (gObjsGunPositives[1])
+        if (gObjsGunToBeFalse[1])
         {
-            gObjsGunPositives[1].SetActive(false);
+            gObjsGunToBeFalse[1].SetActive(false);
         }
 
         // Both GunToBeTrue objects need a MeshRenderer and at least one child, whose first child
         // is switched on with the renderer.
-        GameObject[] gObjsGunNegatives = GameObject.FindGameObjectsWithTag("GunToBeTrue");
-        if (gObjsGunNegatives[0])
+        GameObject[] gObjsGunToBeTrue = GameObject.FindGameObjectsWithTag("GunToBeTrue");
+        if (gObjsGunToBeTrue[0])
         {
-            gObjsGunNegatives[0].GetComponent<MeshRenderer>().enabled = true;
-            gObjsGunNegatives[0].transform.GetChild(0).gameObject.SetActive(true);
+            gObjsGunToBeTrue[0].GetComponent<MeshRenderer>().enabled = true;
+            gObjsGunToBeTrue[0].transform.GetChild(0).gameObject.SetActive(true);
         }
-        if (gObjsGunNegatives[1])
+        if (gObjsGunToBeTrue[1])
         {
-            gObjsGunNegatives[1].GetComponent<MeshRenderer>().enabled = true;
-            gObjsGunNegatives[1].transform.GetChild(0).gameObject.SetActive(true);
+            gObjsGunToBeTrue[1].GetComponent<MeshRenderer>().enabled = true;
+            gObjsGunToBeTrue[1].transform.GetChild(0).gameObject.SetActive(true);
         }
 
         GameObject gObjForCharacters = GameObject.Find("Characters");
@@ -265,8 +263,7 @@ public class LevelAIScript : MonoBehaviour {
         // Any value other than 1 counts as a fail, including the default 0.
         if (Gun.Var1 != 1)
         {
-            GameObject gObjForScript = GameObject.Find("Scripts");
-        gObjForScript.GetComponent<GameStat>().FailFun();
+            GameObject.Find("Scripts").GetComponent<GameStat>().FailFun();
         }
        
 

@@ -12,44 +12,44 @@ public class EnemyCounter : MonoBehaviour
     {
         // Levels 1 to 9 have one enemy and level 10 has two; other levels leave the Inspector
         // value.
-        int xx = PlayerPrefs.GetInt("level_num") + 1;
-        if(xx==1)
+        int LevelNumber = PlayerPrefs.GetInt("level_num") + 1;
+        if(LevelNumber==1)
         {
             TotalEnemies = 1;
         }
-        if(xx==2)
+        if(LevelNumber==2)
         {
             TotalEnemies = 1;
         }
-        if(xx==3)
+        if(LevelNumber==3)
         {
             TotalEnemies = 1;
         }
-        if(xx==4)
+        if(LevelNumber==4)
         {
             TotalEnemies = 1;
         }
-        if(xx==5)
+        if(LevelNumber==5)
         {
             TotalEnemies = 1;
         }
-        if(xx==6)
+        if(LevelNumber==6)
         {
             TotalEnemies = 1;
         }
-        if(xx==7)
+        if(LevelNumber==7)
         {
             TotalEnemies = 1;
         }
-        if(xx==8)
+        if(LevelNumber==8)
         {
             TotalEnemies = 1;
         }
-        if(xx==9)
+        if(LevelNumber==9)
         {
             TotalEnemies = 1;
         }
-        if(xx==10)
+        if(LevelNumber==10)
         {
             TotalEnemies = 2;
         }

@@ -5,16 +5,16 @@ public class SetPositionAndLevelNumber : MonoBehaviour
     public Transform[] LevelPositions;
     public GameObject[] LevelNumber;
     public GameObject Player;
-    int TempVal;
+    int LevelIndex;
 
     // Use this for initialization
     void Awake()
     {
-        TempVal = PlayerPrefs.GetInt("level_num");
-        LevelPositions[TempVal].parent = null;
-        Player.transform.position = LevelPositions[TempVal].position;
-        Player.transform.eulerAngles = LevelPositions[TempVal].eulerAngles;
-        LevelNumber[TempVal].SetActive(true);
+        LevelIndex = PlayerPrefs.GetInt("level_num");
+        LevelPositions[LevelIndex].parent = null;
+        Player.transform.position = LevelPositions[LevelIndex].position;
+        Player.transform.eulerAngles = LevelPositions[LevelIndex].eulerAngles;
+        LevelNumber[LevelIndex].SetActive(true);
     }
 
     void Start()

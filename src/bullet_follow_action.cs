@@ -27,7 +27,6 @@ public class bullet_follow_action : MonoBehaviour
     void Start()
     {
         muzzle = GameObject.FindGameObjectWithTag("love");
-        int xx = 0;
         flag = true;
         DeadFlag = true;
         // Faces the target once at start; the bullet then travels along transform.forward toward
@@ -79,9 +78,9 @@ public class bullet_follow_action : MonoBehaviour
         {
 
             flag = false;
-            int xx = PlayerPrefs.GetInt("level_num") + 1;
+            int LevelNumber = PlayerPrefs.GetInt("level_num") + 1;
 
-            Invoke("DoThis" + xx, 1f);
+            Invoke("DoThis" + LevelNumber, 1f);
         }
 
 

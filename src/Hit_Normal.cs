@@ -5,8 +5,6 @@ public class Hit_Normal : AS_BulletHiter
 {
     public override void OnHit(RaycastHit hit, AS_Bullet bullet)
     {
-
-        float distanceShoot = Vector3.Distance(bullet.pointShoot, hit.point);
         AddAudio(hit.point);
         base.OnHit(hit, bullet);
     }

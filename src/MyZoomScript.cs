@@ -106,14 +106,6 @@ public class MyZoomScript : MonoBehaviour
 
             Gun.GetComponent<Gun>().ZoomCrosshairSize = 0;
         }
-        else
-        {
-            float result = ZoomSlider.value;
-            int outputFloorValue = Mathf.CeilToInt(result);
-            int y = outputFloorValue;
-           
-
-        }
 
 
 

@@ -265,7 +265,6 @@ public class bullet_follow_action : MonoBehaviour
     }
     void DoThis7()
     {
-        GameObject xC = GameObject.Find("Characters");
     }
     void DoThis8()
     {
@@ -315,11 +314,6 @@ public class bullet_follow_action : MonoBehaviour
     }
     void MyFun()
     {
-
-
-        int nextSceneLoad = PlayerPrefs.GetInt("level_num1") + 1;
-        string sceneName = nextSceneLoad.ToString();
-
         // Runs MyFun1 every 0.02 seconds in scaled time, so the camera path slows together with
         // the game.
         InvokeRepeating("MyFun1", 0.001f, 0.02f);

@@ -25,7 +25,7 @@ public class CameraZoominEffect : MonoBehaviour
         Gun = MyGuns[PlayerPrefs.GetInt("gun")];
         Prev = transform.position;
         // The effect starts disabled and has to be enabled from outside.
-        GetComponent<CameraZoominEffect>().enabled = false;
+        enabled = false;
     }
 
     // Update is called once per frame

@@ -33,7 +33,7 @@ public class GameStat : MonoBehaviour {
 	void SetTimeScaleToZero()
 	{
 		Time.timeScale = 0;
-		TapButton.GetComponent<Button> ().interactable = true;
+		TapButton.interactable = true;
 	}
 	void Update () {
 		if (FailPanel.activeInHierarchy == true || CompletePanel.activeInHierarchy == true) {
@@ -61,7 +61,7 @@ public class GameStat : MonoBehaviour {
 			AdsScript.Instance.ShowMediumBannerAtMiddleRight ();
 		}
 	}
-	// Innocet Fail
+	// Innocent Fail
 	public void InnocentFail1()
 	{
 		Invoke ("InnocentFail2", 3);

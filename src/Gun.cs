@@ -13,7 +13,7 @@ public class Gun : MonoBehaviour
     public bool ButtonFalseFlag;
     public float ZoomCrosshairSize;
     public static int HeadshotCounter;
-    public static int Var1;
+    public static int KillShot;
     public static string InnocentName;
 
     public GameObject FireButton;
@@ -26,7 +26,7 @@ public class Gun : MonoBehaviour
     {
         ButtonFalseFlag = true;
         HeadshotCounter = 0;
-        Var1 = 0;
+        KillShot = 0;
         InnocentName = string.Empty;
     }
 
@@ -69,7 +69,7 @@ public class Gun : MonoBehaviour
             GameObject body = hiter.RootObject;
             if (body.tag == "floor" || (body.tag == "Criminal" && GameObject.Find("Scripts").GetComponent<EnemyCounter>().TotalEnemies == 1))
             {
-                Var1 = 1;
+                KillShot = 1;
                 GameObject.FindGameObjectWithTag("love").transform.position = hit.point;
                 BulletFollow.SetActive(true);
                 return;

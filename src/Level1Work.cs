@@ -20,7 +20,7 @@ public class Level1Work : MonoBehaviour {
 	// Start Walking
 	void StartWalking()
 	{
-		if (Gun.Var1 == 0) {
+		if (Gun.KillShot == 0) {
 			Target.GetComponent<Animator> ().SetBool ("Walk", true);
 			Target.GetComponent<Animator> ().SetBool ("Talking", false);
 			TargetPath.SetActive (true);
@@ -31,7 +31,7 @@ public class Level1Work : MonoBehaviour {
 
 	void StartWalking2()
 	{
-		if (Gun.Var1 == 0) {
+		if (Gun.KillShot == 0) {
 			ShorthairGirl.GetComponent<Animator> ().SetBool ("Walk", true);
 			PathForShorthairGirl.SetActive (true);
 		}
@@ -39,7 +39,7 @@ public class Level1Work : MonoBehaviour {
 	// Stop Walking
 	public void StopWalking()
 	{
-		if (Gun.Var1 == 0) {
+		if (Gun.KillShot == 0) {
 			Target.GetComponent<Animator> ().SetBool ("Talking", true);
 			TargetPath.SetActive (false);
 		}

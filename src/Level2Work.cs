@@ -19,7 +19,7 @@ public class Level2Work : MonoBehaviour {
 	}
 	void MyFun()
 	{
-		if (Gun.Var1 != 1) {
+		if (Gun.KillShot != 1) {
 			RealTarget.GetComponent<Animator> ().SetBool ("Walk", true);
 			Girl2.GetComponent<Animator> ().SetBool ("Bye", true);
 			BodyGuard1.GetComponent<Animator> ().SetBool ("Walk", true);

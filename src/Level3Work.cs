@@ -19,7 +19,7 @@ public class Level3Work : MonoBehaviour {
 	}
 	void MyFun()
 	{
-		if (Gun.Var1 != 1) {
+		if (Gun.KillShot != 1) {
 			RealTarget.GetComponent<Animator> ().SetBool ("Walk", true);
 			RealTargetPath.SetActive (true);
 			Stick.SetActive (false);

@@ -19,7 +19,7 @@ public class Level4Work : MonoBehaviour {
 	}
 	void MyFun()
 	{
-		if (Gun.Var1 != 1) {
+		if (Gun.KillShot != 1) {
 			RealTarget.GetComponent<Animator> ().SetBool ("Walk", true);
 			Alena.GetComponent<Animator> ().SetBool ("Idle", true);
 			Alena.GetComponent<Animator> ().SetBool ("Talking", false);

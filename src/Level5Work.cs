@@ -19,7 +19,7 @@ public class Level5Work : MonoBehaviour {
 	}
 	void MyFun()
 	{
-		if (Gun.Var1 != 1) {			
+		if (Gun.KillShot != 1) {			
 			RealTargetPath.SetActive (true);
 		}
 	}

@@ -254,14 +254,14 @@ public class LevelAIScript : MonoBehaviour {
         {
             GameObject.Find("Path for " + Innocent).SetActive(false);
         }
-        // After 8 seconds Level8Fail ends the level as failed unless Gun.Var1 is 1 by then.
+        // After 8 seconds Level8Fail ends the level as failed unless Gun.KillShot is 1 by then.
         Invoke("Level8Fail", 8f);
     }
 
     void Level8Fail()
     {
         // Any value other than 1 counts as a fail, including the default 0.
-        if (Gun.Var1 != 1)
+        if (Gun.KillShot != 1)
         {
             GameObject.Find("Scripts").GetComponent<GameStat>().FailFun();
         }

@@ -28,7 +28,7 @@ public class ShootingTests : Play
         Assert.False(On("FailPanel"));
         Wait(1.5f);
         Assert.True(On("FailPanel"));
-        Assert.Equal(0, Gun.Var1);
+        Assert.Equal(0, Gun.KillShot);
     }
 
     [Theory]
@@ -40,7 +40,7 @@ public class ShootingTests : Play
         Begin();
         Shoot(part);
         Assert.Equal(part == "Target", HP("Target") == 50);
-        Assert.Equal(1, Gun.Var1);
+        Assert.Equal(1, Gun.KillShot);
         Assert.True(On("BulletFollow"));
         Assert.Equal(radius, Vector3.Distance(Obj("Love").transform.position, Obj(part).transform.position), 3);
         Assert.False(Obj("Levels").GetComponent<LevelAIScript>().enabled);
@@ -65,7 +65,7 @@ public class ShootingTests : Play
         Shoot("Criminal1 Head");
         Assert.True(Bool("Criminal1", "Die"));
         Assert.False(On("BulletFollow"));
-        Assert.Equal(0, Gun.Var1);
+        Assert.Equal(0, Gun.KillShot);
         Assert.Equal("", Gun.InnocentName);
         Wait(1.6f);
         Assert.Equal(1, Script<EnemyCounter>().TotalEnemies);

@@ -25,11 +25,11 @@ public class BloodOn : MonoBehaviour
         if (gameObject.GetComponent<Animator>().GetBool("Die") == true && DeadFlag==false)
         {
             DeadFlag = true;
-            Invoke("MyFun", Time);
+            Invoke("BloodSplashOn", Time);
             Invoke("PathFalse", 0.1f);
         }
     }
-    void MyFun()
+    void BloodSplashOn()
     {
 
         BloodSplash.SetActive(true);

@@ -20,10 +20,10 @@ public class DecreaseEnemyCounter : MonoBehaviour
         if (gameObject.GetComponent<Animator>().GetBool("Die") == true && DeadFlag==false)
         {
             DeadFlag = true;
-            Invoke("MyFun", Time);
+            Invoke("DecreaseCounter", Time);
         }
     }
-    void MyFun()
+    void DecreaseCounter()
     {
 
         // Reaching 0 lets EnemyCounter finish the level; counting down twice can skip past 0.

@@ -9,7 +9,7 @@ public class DestroyAfterSomeTime : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        Invoke("MyFun", TimeToDestroy);
+        Invoke("DestroySelf", TimeToDestroy);
         
     }
 
@@ -18,7 +18,7 @@ public class DestroyAfterSomeTime : MonoBehaviour
     {
         
     }
-    void MyFun()
+    void DestroySelf()
     {
         Destroy(gameObject);
     }

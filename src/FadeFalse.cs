@@ -21,12 +21,12 @@ public class FadeFalse : MonoBehaviour
             gameObject.SetActive(false);
             flag = true;
             // Invoke still runs on the now-inactive object, so the flag resets.
-            Invoke("MyFun", 0.1f);
+            Invoke("ResetFlag", 0.1f);
         }
     }
 
 
-    void MyFun()
+    void ResetFlag()
     {
         flag = false;
     }

@@ -24,10 +24,10 @@ public class Level2OnHeli : MonoBehaviour {
 			BodyGuard1.GetComponent<Animator> ().SetBool ("Walk", false);
 			BodyGuard1.GetComponent<Animator> ().SetBool ("Idle", true);
 			PathForBodyGuard1.SetActive (false);
-			Invoke ("MyFun", 3);
+			Invoke ("StartHelicopter", 3);
 		}
 	}
-	void MyFun()
+	void StartHelicopter()
 	{
 		HelicopterPath.SetActive (true);
 	}

@@ -10,14 +10,14 @@ public class Level2Work : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		Invoke ("MyFun", TimeToWalk);
+		Invoke ("StartWalking", TimeToWalk);
 	}
 
 	// Update is called once per frame
 	void Update () {
 
 	}
-	void MyFun()
+	void StartWalking()
 	{
 		if (Gun.KillShot != 1) {
 			RealTarget.GetComponent<Animator> ().SetBool ("Walk", true);

@@ -13,7 +13,7 @@ public class Level6Work : MonoBehaviour {
 		Jennings.GetComponent<Animator> ().SetBool ("Idle", true);
 		Jennings.GetComponent<Animator> ().SetBool ("Sit Idle", false);
 		Jennings.GetComponent<CapsuleCollider> ().enabled = true;
-		Invoke ("MyFun", TimeToGetBriefcase);
+		Invoke ("GetBriefcase", TimeToGetBriefcase);
 		James.tag = "floor1";
 	}
 	
@@ -21,7 +21,7 @@ public class Level6Work : MonoBehaviour {
 	void Update () {
 		
 	}
-	void MyFun()
+	void GetBriefcase()
 	{
 		Jennings.GetComponent<Animator> ().SetBool ("Walk", true);
 		JamesBriefcase.SetActive (false);

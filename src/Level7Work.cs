@@ -11,13 +11,13 @@ public class Level7Work : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		Invoke ("MyFun", TimeToWalk);
+		Invoke ("StartWalking", TimeToWalk);
 	}
 	
 	// Update is called once per frame
 	void Update () {
 		if (Explosion && Explosion.activeInHierarchy == true) {
-			Invoke ("MyFun2", 2);
+			Invoke ("ExplosionColliderOff", 2);
 			GameObject.Find ("Levels").GetComponent<LevelAIScript> ().enabled = true;
 			FireButton.GetComponent<TouchButton> ().enabled = false;
 			FireButton.transform.GetChild (0).gameObject.SetActive (false);
@@ -26,14 +26,14 @@ public class Level7Work : MonoBehaviour {
 		}
 
 	}
-	void MyFun()
+	void StartWalking()
 	{
 		if (Biker.GetComponent<Animator> ().GetBool ("Die") == false) {
 			Biker.GetComponent<Animator> ().SetBool ("Walk", true);
 			BikerPath.SetActive (true);
 		}
 	}
-	void MyFun2()
+	void ExplosionColliderOff()
 	{
 		if (Explosion) {
 			Explosion.GetComponent<CapsuleCollider> ().enabled = false;

@@ -81,7 +81,7 @@ public class MyZoomScript : MonoBehaviour
 
             if (Dummy == 1)
             {
-                Invoke("MyFun1", 0.5f);
+                Invoke("ZoomEffectOffLater", 0.5f);
             }
             Dummy = 2;
         }
@@ -90,7 +90,7 @@ public class MyZoomScript : MonoBehaviour
         if (Gun.GetComponent<Gun>().Zooming == true && flag == true)
         {
             flag = false;
-            Invoke("MyFun", 0.18f);
+            Invoke("HideGun", 0.18f);
         }
 
 
@@ -114,20 +114,20 @@ public class MyZoomScript : MonoBehaviour
     }
 
 
-    void MyFun()
+    void HideGun()
     {
        
         Gun.GetComponent<Gun>().HideGunWhileZooming = true;
     }
 
 
-    void MyFun1()
+    void ZoomEffectOffLater()
     {
-        Invoke("MyFun2", 1f);
+        Invoke("ZoomEffectOff", 1f);
        
     }
 
-    void MyFun2()
+    void ZoomEffectOff()
     {
         Scr1.enabled = false;
     }

@@ -5,7 +5,7 @@ public class SplashScript : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        Invoke("MyFun", 3);
+        Invoke("LoadMenu", 3);
     }
 
     // Update is called once per frame
@@ -14,7 +14,7 @@ public class SplashScript : MonoBehaviour
 
     }
 
-    void MyFun()
+    void LoadMenu()
     {
         Application.LoadLevel("Menu");
     }

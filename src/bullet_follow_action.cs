@@ -113,7 +113,7 @@ public class bullet_follow_action : MonoBehaviour
             col.gameObject.GetComponent<Animator>().enabled = true;
             col.gameObject.GetComponent<Animator>().SetBool("Die", true);
             col.gameObject.GetComponent<AudioSource>().enabled = true;
-            // Clearing DeadFlag switches MyFun1 to the pull-back camera path.
+            // Clearing DeadFlag switches MoveCamera to the pull-back camera path.
             DeadFlag = false;
             gameObject.transform.GetChild(3).gameObject.SetActive(true);
             gameObject.transform.GetChild(4).gameObject.SetActive(false);
@@ -302,7 +302,7 @@ public class bullet_follow_action : MonoBehaviour
     /// </summary>
     void GunParentNull()
     {
-        MyFun();
+        StartCameraMove();
         GunToBeShownOnFire.transform.parent = null;
         BulletToBeShown.GetComponent<AudioSource>().enabled = true;
         smoothSpeed = 0.1f;
@@ -312,13 +312,13 @@ public class bullet_follow_action : MonoBehaviour
     {
         smoothSpeed = 4f;
     }
-    void MyFun()
+    void StartCameraMove()
     {
-        // Runs MyFun1 every 0.02 seconds in scaled time, so the camera path slows together with
+        // Runs MoveCamera every 0.02 seconds in scaled time, so the camera path slows together with
         // the game.
-        InvokeRepeating("MyFun1", 0.001f, 0.02f);
+        InvokeRepeating("MoveCamera", 0.001f, 0.02f);
     }
-    void MyFun1()
+    void MoveCamera()
     {
         if (DeadFlag == true)
         {

@@ -32,7 +32,7 @@ public class CompleteAnimations : MonoBehaviour
         ImageOfTarget.sprite = TargetImages[PlayerPrefs.GetInt("level_num")];
         EnemyKilled2.GetComponent<Text>().text = "X" + GameObject.Find("Scripts").GetComponent<EnemyCounter>().EnemyKilled;
         Headshot2.GetComponent<Text>().text = "X" + Gun.HeadshotCounter;
-        Invoke("Fun1",1f);
+        Invoke("ShowMissionReward",1f);
         // Example: 2 kills and 3 headshots give 200 + 6 + 1000 base = 1206.
         KillReward = GameObject.Find("Scripts").GetComponent<EnemyCounter>().EnemyKilled*100;
 
@@ -52,41 +52,41 @@ public class CompleteAnimations : MonoBehaviour
     {
 
     }
-    void Fun1()
+    void ShowMissionReward()
     {
         MissionReward1.SetActive(true);
         MissionReward2.SetActive(true);
-        Invoke("Fun2",0.5f);
+        Invoke("ShowEnemyKilled",0.5f);
     }
-    void Fun2()
+    void ShowEnemyKilled()
     {
         EnemyKilled1.SetActive(true);
         EnemyKilled2.SetActive(true);
         EnemyKilled3.SetActive(true);
-        Invoke("Fun3",0.5f);
+        Invoke("ShowHeadshot",0.5f);
     }
-    void Fun3()
+    void ShowHeadshot()
     {
         Headshot1.SetActive(true);
         Headshot2.SetActive(true);
         Headshot3.SetActive(true);
-        Invoke("Fun4",0.5f);
+        Invoke("ShowTotalReward",0.5f);
     }
-    void Fun4()
+    void ShowTotalReward()
     {
         TotalReward1.SetActive(true);
         TotalReward2.SetActive(true);
-        Invoke("Fun5",0.5f);
+        Invoke("ShowToken",0.5f);
     }
-    void Fun5()
+    void ShowToken()
     {
         TokenImage.SetActive(true);
-        Invoke("Fun6",0.5f);
+        Invoke("EnableButtons",0.5f);
     }
     /// <summary>
     /// Buttons turn on only at the end, about 3 seconds in, so the sequence cannot be skipped.
     /// </summary>
-    void Fun6()
+    void EnableButtons()
     {
         Rectangle.SetActive(true);
         NextButton.interactable = true;

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Level2OnHeli : MonoBehaviour {
 
-	// Gamobjects
+	// Gameobjects
 	public GameObject RealTarget, SittedTarget, HelicopterPath, Girl2, BodyGuard1, PathForBodyGuard1, Helicopter;
 
 	void Start () {
